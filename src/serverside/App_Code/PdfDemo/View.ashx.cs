@@ -13,9 +13,9 @@ namespace PdfDemo {
         public void ProcessRequest(HttpContext context) {
             context.Response.ContentType = "text/html";
             using (MemoryStream ms = new MemoryStream()) {
-                PdfReader p = new PdfReader(context.Server.MapPath("~/a.pdf"));
-                IList<Dictionary<string, object>> ar = SimpleBookmark.GetBookmark(p);
-                SimpleBookmark.ExportToXML(ar, ms, "UTF-8", false);
+                PdfReader reader = new PdfReader(context.Server.MapPath("~/a.pdf"));
+                IList<Dictionary<string, object>> bookmarks = SimpleBookmark.GetBookmark(reader);
+                SimpleBookmark.ExportToXML(bookmarks, ms, "UTF-8", false);
                 ms.Position = 0;
                 StringBuilder sb = new StringBuilder();
                 using (XmlReader xtr = XmlReader.Create(ms)){
@@ -43,7 +43,7 @@ namespace PdfDemo {
                     }
                     context.Response.Write(sb.ToString());
                 }
-                p.Close();
+                reader.Close();
             }
         }
 
